@@ -29,6 +29,7 @@ public class BatteryController : MonoBehaviour {
 					batteryColor=b.color;
 				}
 			}
+			batteryFill.color=batteryColor;
 		}
 		
 	}
@@ -45,4 +46,11 @@ public class BatteryController : MonoBehaviour {
 	}
 	void Update(){
 	}
+}
+
+[Serializable]
+public class BatteryColor
+{
+	public float percentage;
+	public Color color;
 }

@@ -72,3 +72,9 @@ public class HTMoveAnimation : HTControl
     }
 
 }
+
+public enum AnimationSpace
+{
+    World,
+    Local
+}

@@ -27,6 +27,7 @@ public class Human : PoolObject
 
 	public override void OnSpawn ()
 	{
+		health = 30;
 		speed = Random.Range (MIN_SPEED, MAX_SPEED);
 		spriteRenderer.renderer.enabled = true;
 		collider2D.enabled = true;

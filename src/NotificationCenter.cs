@@ -18,6 +18,16 @@ public class Notification
 	}
 }
 
+public enum NotificationType
+{
+	UpdateMonsterUI,
+	GameStart,
+	GameEnded,
+	InternetConnectivityChange
+}
+
+public delegate void OnNotificationDelegate (Notification note);
+
 public class NotificationCenter
 {
 	/// <summary>

@@ -13,3 +13,10 @@ public class Pool : MonoBehaviour
 		}
 	}
 }
+
+[System.Serializable]
+public class ObjectPool
+{
+	public PoolObject prefab;
+	public int count;
+}
