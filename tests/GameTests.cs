@@ -162,6 +162,10 @@ public class GameTests
 		Dictionary<string, string> state = Do ("wait 5");
 		Assert.Equal ("0", state ["jets"]);
 		Assert.Equal ("0", state ["missiles"]);
+		Transform foreground = Active<ForegroundClip> ().Single ().transform;
+		Vector3 stopped = foreground.position;
+		Do ("wait 1");
+		Assert.Equal (stopped, foreground.position);
 	}
 
 	[Fact]
@@ -265,14 +269,12 @@ public class GameTests
 		Do ("click play", "wait 4.5", "hit jet 70");
 		NotificationCenter.Post (NotificationType.GameEnded);
 		Assert.Equal ("Rex|2|2|-", Do ("wait 1", "click close", "wait 1") ["menu"]);
+		Assert.Equal ("0", Do ("click play", "wait 1") ["score"]);
+		NotificationCenter.Post (NotificationType.GameEnded);
+		Do ("wait 1");
 
 		Start (prefsFile: PlayerPrefs.FilePath);
-		Do ("click play", "wait 1");
-		NotificationCenter.Post (NotificationType.GameEnded);
-		Dictionary<string, string> state = Do ("wait 1");
-		Assert.Equal ("0", state ["score"]);
-		Assert.Equal ("2", state ["best"]);
-		Assert.Equal ("2", state ["bodies"]);
+		Assert.Equal ("Rex|2|2|-", Do () ["menu"]);
 	}
 
 	[Fact]
