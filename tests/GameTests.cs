@@ -212,9 +212,8 @@ public class GameTests
 
 		// A recycled human starts with full health.
 		PoolManager.Instance.Despawn (first);
-		Human again = null;
-		while (again != first)
-			again = PoolManager.Instance.Spawn<Human> ("Human", Vector3.zero, Quaternion.identity);
+		Human again = PoolManager.Instance.Spawn<Human> ("Human", Vector3.zero, Quaternion.identity);
+		Assert.Same (first, again);
 		again.ApplyDamage (0);
 		Assert.True (again.collider2D.enabled);
 		PoolManager.Instance.DespawnAll ();
