@@ -418,7 +418,6 @@ namespace UnityEngine
 			for (int i = 0; i < frames; i++) {
 				Time.unscaledDeltaTime = frameSeconds;
 				Time.deltaTime = frameSeconds * Time.timeScale;
-				Time.time += Time.deltaTime;
 				foreach (MonoBehaviour behaviour in Live ()) {
 					if (behaviour.live && !behaviour.started) {
 						behaviour.started = true;
@@ -454,7 +453,6 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float deltaTime;
 		public static float unscaledDeltaTime;
-		public static float time;
 	}
 
 	public struct Vector3
@@ -520,11 +518,6 @@ namespace UnityEngine
 		public static Vector3 Scale (Vector3 a, Vector3 b)
 		{
 			return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z);
-		}
-
-		public override string ToString ()
-		{
-			return string.Format (CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
 		}
 	}
 
