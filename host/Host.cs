@@ -111,19 +111,20 @@ public class Host
 
 		Animation clip = Add<Animation> ("Foreground", scene, 0, 0);
 		clip.gameObject.AddComponent<ForegroundClip> ().anim = clip;
-		JetController jets = Add<JetController> ("Jets", clip.transform, 700, 200);
+		JetController jets = Add<JetController> ("Jets", scene, 700, 200);
 		jets.jetPrefab = jet;
 		jets.anim = clip;
 		jets.minWaitTime = 2;
 		jets.waitTime = 4;
 		Add<BezierSplineComponent> ("Path1", jets.transform, 0, 0).points = Points (0, 100, -400, 150, -900, -50, -1500, 200);
 		Add<BezierSplineComponent> ("Path2", jets.transform, 0, 0).points = Points (0, -50, -500, -250, -1000, 250, -1500, 100);
-		HumanGenerator humans = Add<HumanGenerator> ("Humans", clip.transform, 560, -300);
+		HumanGenerator humans = Add<HumanGenerator> ("Humans", scene, 560, -300);
 		humans.humanPrefab = human;
 		humans.tntPrefab = tnt;
+		humans.foregroundTransform = clip.transform;
 		humans.minWaitTime = 1;
 		humans.waitTime = 3;
-		TankGenerator tanks = Add<TankGenerator> ("Tanks", clip.transform, 600, -330);
+		TankGenerator tanks = Add<TankGenerator> ("Tanks", scene, 600, -330);
 		tanks.tankPrefab = tank;
 		tanks.foregroundTransform = clip.transform;
 

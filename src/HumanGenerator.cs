@@ -4,13 +4,14 @@ using System.Collections.Generic;
 
 /// <summary>
 /// During a game, places a pooled human, now and then a TNT barrel instead, at this object's
-/// position and under it, so both share its local space.
+/// position and under the foreground, so both share its local space and scroll with it.
 /// </summary>
 public class HumanGenerator : MonoBehaviour
 {
 	const float TNT_CHANCE = 0.2f;
 	public Human humanPrefab;
 	public Tnt tntPrefab;
+	public Transform foregroundTransform;
 	public float waitTime;
 	public float minWaitTime;
 	public List<Human> humanList = new List<Human> ();
@@ -63,7 +64,7 @@ public class HumanGenerator : MonoBehaviour
 
 			// Null when every pooled one is in use.
 			if (spawned != null)
-				spawned.transform.parent = transform;
+				spawned.transform.parent = foregroundTransform;
 		}
 	}
 

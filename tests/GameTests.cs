@@ -172,10 +172,11 @@ public class GameTests
 	public void Job07_MissileHomesOnAHitPointAndEndsTheGameWithin50 ()
 	{
 		Start ();
-		Do ("click play");
-		WaitForLaunchedMissile ();
+		// Listening before any missile does, so the one that hits is still active.
 		float distance = -1;
 		NotificationCenter.AddListener (note => distance = Active<Missile> ().Min (m => GameController.Instance.currentMonster.hitPoints.Min (p => Vector3.Distance (p.position, m.transform.position))), NotificationType.GameEnded);
+		Do ("click play");
+		WaitForLaunchedMissile ();
 		Dictionary<string, string> state = Do ("wait 30");
 		Assert.InRange (distance, 40f, 50f);
 		Assert.Equal ("GameOverScreen", state ["panel"]);
@@ -200,8 +201,8 @@ public class GameTests
 		HumanGenerator generator = HumanGenerator.Instance;
 		Func<float, Human> place = x => {
 			Human human = PoolManager.Instance.Spawn<Human> ("Human", generator.transform.position, Quaternion.identity);
-			human.transform.parent = generator.transform;
-			human.transform.localPosition = new Vector3 (x, 0, 0);
+			human.transform.parent = generator.foregroundTransform;
+			human.transform.position = generator.transform.position + new Vector3 (x, 0, 0);
 			generator.humanList.Add (human);
 			return human;
 		};
@@ -221,7 +222,7 @@ public class GameTests
 
 		Human near = place (150), far = place (250);
 		Tnt tnt = PoolManager.Instance.Spawn<Tnt> ("Tnt", generator.transform.position, Quaternion.identity);
-		tnt.transform.parent = generator.transform;
+		tnt.transform.parent = generator.foregroundTransform;
 		Assert.Equal ("2", Do ("hit tnt 1") ["score"]);
 		Assert.False (near.collider2D.enabled);
 		Assert.True (far.collider2D.enabled);
@@ -235,7 +236,7 @@ public class GameTests
 		Assert.Equal ("0", Do ("wait 5") ["humans"]);
 		Assert.NotEqual ("0", Do ("click play", "wait 8") ["humans"]);
 		Human human = HumanGenerator.Instance.humanList [0];
-		Assert.Same (HumanGenerator.Instance.transform, human.transform.parent);
+		Assert.Same (HumanGenerator.Instance.foregroundTransform, human.transform.parent);
 		float x = human.transform.localPosition.x;
 		Do ("wait 0.5");
 		Assert.True (human.transform.localPosition.x > x);
