@@ -50,10 +50,13 @@ public class Jet : PoolObject
 		NotificationCenter.AddListener (HandleGameEnd, NotificationType.GameEnded);
 
 		// Each jet carries its own pooled missile, attached at missileAttachment until launch.
+		// When the pool is used up, the jet flies without one.
 		cMissile = PoolManager.Instance.Spawn<Missile> (missilePrefab.name, Vector3.zero, Quaternion.identity);
-		cMissile.transform.parent = missileAttachment;
-		cMissile.transform.localPosition = Vector3.zero;
-		cMissile.transform.localRotation = Quaternion.identity;
+		if (cMissile != null) {
+			cMissile.transform.parent = missileAttachment;
+			cMissile.transform.localPosition = Vector3.zero;
+			cMissile.transform.localRotation = Quaternion.identity;
+		}
 	}
 
 	public override void OnDespawn ()

@@ -48,7 +48,8 @@ public class JetController : MonoBehaviour
 			// Waits a random interval between minWaitTime and waitTime before each new jet.
 			yield return new WaitForSeconds (Random.Range (minWaitTime, waitTime));
 			Jet newJet = PoolManager.Instance.Spawn<Jet> (jetPrefab.name, transform.position, Quaternion.identity);
-			newJet.AssignPathSpline (splines [Random.Range (0, splines.Length)]);
+			if (newJet != null)
+				newJet.AssignPathSpline (splines [Random.Range (0, splines.Length)]);
 		}
 	}
 }

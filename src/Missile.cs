@@ -21,6 +21,7 @@ public class Missile : PoolObject
 	public override void OnSpawn ()
 	{
 		health = 20;
+		maxSpeed = 100;
 		hasLaunched = false;
 		NotificationCenter.AddListener (HandleGameEnd, NotificationType.GameEnded);
 		// The collider stays off until launch so a missile still attached to its jet cannot be

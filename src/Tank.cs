@@ -21,6 +21,11 @@ public class Tank : MonoBehaviour
 	{
 		Vector3 viewportPos = Camera.main.WorldToViewportPoint (transform.position);
 		
+		// Like a human, a tank is gone once it is well past the left edge of the viewport.
+		if (viewportPos.x < -0.8f) {
+			Destroy (gameObject);
+		}
+
 		if (!isReadyToLaunch && viewportPos.x < 1) {
 			isReadyToLaunch = true;
 			StartCoroutine (FireCoroutine ());

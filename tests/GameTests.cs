@@ -169,6 +169,24 @@ public class GameTests
 	}
 
 	[Fact]
+	public void Job06_JetsKeepComingWhenThePoolsRunOut ()
+	{
+		Start ();
+		Do ("click play");
+		while (PoolManager.Instance.Spawn<Missile> ("Missile", Vector3.zero, Quaternion.identity) != null)
+			;
+		// Jets that stop on their paths use up their pool, and no missile is left for them.
+		for (int i = 0; i < 60 && Active<Jet> ().Length < 4; i++) {
+			Do ("wait 0.5");
+			foreach (Jet jet in Active<Jet> ())
+				jet.m_speed = 0;
+		}
+		Assert.Equal ("4", Do ("wait 4.5") ["jets"]);
+		PoolManager.Instance.Despawn (Active<Jet> ().First ());
+		Assert.Equal ("4", Do ("wait 4.5") ["jets"]);
+	}
+
+	[Fact]
 	public void Job07_MissileHomesOnAHitPointAndEndsTheGameWithin50 ()
 	{
 		Start ();
@@ -260,6 +278,9 @@ public class GameTests
 		Assert.True (first.fire_PS.isPlaying);
 		Vector3 target = first.target.position - first.cannonPivot.position;
 		Assert.True (Vector3.Cross (first.cannonPivot.forward, new Vector3 (target.x, target.y, 0).normalized).magnitude < 0.01f);
+		first.transform.position = new Vector3 (-1400, -300, 0);
+		Do ("wait 0.1");
+		Assert.True (first == null);
 	}
 
 	[Fact]
@@ -453,10 +474,12 @@ public class GameTests
 		Assert.Equal (10, spawned.Where (m => m != null).Distinct ().Count ());
 		Assert.Null (pools.Spawn<Missile> ("Missile", Vector3.zero, Quaternion.identity));
 		Assert.Equal (listeners + 10, NotificationCenter.GetListenerCount (NotificationType.GameEnded));
+		spawned [3].maxSpeed = 150;
 		pools.Despawn (spawned [3]);
 		pools.Despawn (spawned [3]);
 		Assert.Equal (listeners + 9, NotificationCenter.GetListenerCount (NotificationType.GameEnded));
 		Assert.Same (spawned [3], pools.Spawn<Missile> ("Missile", Vector3.zero, Quaternion.identity));
+		Assert.Equal (100, spawned [3].maxSpeed);
 		pools.DespawnAll ();
 		Assert.Empty (Active<Missile> ());
 		Assert.Equal (listeners, NotificationCenter.GetListenerCount (NotificationType.GameEnded));
