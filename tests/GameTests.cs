@@ -173,9 +173,9 @@ public class GameTests
 	{
 		Start ();
 		Do ("click play");
+		// No missile is left for the jets, and jets that stop on their paths use up their pool.
 		while (PoolManager.Instance.Spawn<Missile> ("Missile", Vector3.zero, Quaternion.identity) != null)
 			;
-		// Jets that stop on their paths use up their pool, and no missile is left for them.
 		for (int i = 0; i < 60 && Active<Jet> ().Length < 4; i++) {
 			Do ("wait 0.5");
 			foreach (Jet jet in Active<Jet> ())
