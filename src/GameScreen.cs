@@ -8,10 +8,10 @@ public class GameScreen : UIPanel {
 		base.Open ();
 		StartCoroutine(PlayGamePlayMusicCoroutine());
 		NotificationCenter.AddListener(HandleGameEnd,NotificationType.GameEnded);
-		btnPause.OnClick += HandleBtnCloseClick;
+		btnPause.OnClick += HandleBtnPauseClick;
 	}
 
-	void HandleBtnCloseClick () {
+	void HandleBtnPauseClick () {
 		// Freezes game time while paused; PauseScreen sets it back to 1 on resume or quit.
 		Time.timeScale=0f;
 		UIController.Instance.ChangePanel(HTSequenceId.PauseScreen);
@@ -27,7 +27,7 @@ public class GameScreen : UIPanel {
 		NotificationCenter.RemoveListener(HandleGameEnd,NotificationType.GameEnded);
 		base.Close ();
 		StopAllCoroutines();
-		btnPause.OnClick -= HandleBtnCloseClick;
+		btnPause.OnClick -= HandleBtnPauseClick;
 		
 	}
 	
