@@ -27,24 +27,19 @@ public class HTFadeAnimation : HTControl
     /// </summary>
     object GetTargetObject ()
     {
-        object obj = null;
-
         tk2dSprite sprite = GetComponent<tk2dSprite> ();
-        obj = sprite;
         if (sprite != null) {
-            return obj;
+            return sprite;
         }
 
         tk2dTextMesh textMesh = GetComponent<tk2dTextMesh> ();
-        obj = textMesh;
         if (textMesh != null) {
-            return obj;
+            return textMesh;
         }
 
         tk2dSlicedSprite slicedSprite = GetComponent<tk2dSlicedSprite> ();
-        obj = slicedSprite;
         if (slicedSprite != null) {
-            return obj;
+            return slicedSprite;
         }
 
         Debug.LogError ("No compatible component types were found. Upgrade the HTFadeAnimation to handle other components");
