@@ -53,7 +53,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job01_MainMenuAtStartShowsSavedProgress ()
+	public void MainMenuAtStartShowsSavedProgress ()
 	{
 		Start ();
 		Dictionary<string, string> state = Do ();
@@ -69,7 +69,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job02_NextCyclesAllMonstersWithWrap ()
+	public void NextCyclesAllMonstersWithWrap ()
 	{
 		Start ();
 		GameController game = GameController.Instance;
@@ -84,7 +84,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job03_LockedMonstersAreBlackWithLockAndTurningRays ()
+	public void LockedMonstersAreBlackWithLockAndTurningRays ()
 	{
 		Start (bodies: 10);
 		Assert.Equal ("false", Do ("click next", "wait 1") ["locked"]);
@@ -105,7 +105,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job04_PlayFallsBackToTheHighestUnlockedMonster ()
+	public void PlayFallsBackToTheHighestUnlockedMonster ()
 	{
 		Start (bodies: 10);
 		int starts = 0;
@@ -132,7 +132,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job05_GameplayMusicAfterFourSecondsAndGameOverOnGameEnded ()
+	public void GameplayMusicAfterFourSecondsAndGameOverOnGameEnded ()
 	{
 		Start ();
 		Assert.Equal ("mainmenu", Do ("click play", "wait 3.5") ["music"]);
@@ -144,7 +144,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job06_JetsFlyTheirPathsAndGameEndedClearsThem ()
+	public void JetsFlyTheirPathsAndGameEndedClearsThem ()
 	{
 		Start ();
 		Assert.Equal ("0", Do ("wait 5") ["jets"]);
@@ -169,7 +169,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job06_JetsKeepComingWhenThePoolsRunOut ()
+	public void JetsKeepComingWhenThePoolsRunOut ()
 	{
 		Start ();
 		Do ("click play");
@@ -187,7 +187,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job07_MissileHomesOnAHitPointAndEndsTheGameWithin50 ()
+	public void MissileHomesOnAHitPointAndEndsTheGameWithin50 ()
 	{
 		Start ();
 		// Listening before any missile does, so the one that hits is still active.
@@ -202,7 +202,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job08_ShootingDownJetsAndMissiles ()
+	public void ShootingDownJetsAndMissiles ()
 	{
 		Start ();
 		Assert.Equal ("0", Do ("click play", "wait 4.5", "hit jet 69") ["score"]);
@@ -213,7 +213,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job08_HumansScoreOnceAndTntKillsThoseWithin200 ()
+	public void HumansScoreOnceAndTntKillsThoseWithin200 ()
 	{
 		Start ();
 		HumanGenerator generator = HumanGenerator.Instance;
@@ -248,7 +248,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job09_HumansWalkAndLeavePastTheLeftEdge ()
+	public void HumansWalkAndLeavePastTheLeftEdge ()
 	{
 		Start ();
 		Assert.Equal ("0", Do ("wait 5") ["humans"]);
@@ -267,7 +267,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job10_TanksArriveAndFireAtTheMonsterWhenInView ()
+	public void TanksArriveAndFireAtTheMonsterWhenInView ()
 	{
 		Start ();
 		Assert.Equal ("2", Do ("wait 5") ["tanks"]);
@@ -284,7 +284,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job11_ScoreAddsToBodiesAndTheBestStreakIsKeptAcrossRuns ()
+	public void ScoreAddsToBodiesAndTheBestStreakIsKeptAcrossRuns ()
 	{
 		Start ();
 		Do ("click play", "wait 4.5", "hit jet 70");
@@ -299,7 +299,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job12_PauseFreezesTimeResumeAndQuit ()
+	public void PauseFreezesTimeResumeAndQuit ()
 	{
 		Start ();
 		Do ("click play", "wait 4.5");
@@ -321,7 +321,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job13_GameOverRetryAndClose ()
+	public void GameOverRetryAndClose ()
 	{
 		Start ();
 		int starts = 0;
@@ -338,7 +338,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job14_PanelsSlideFadeAndScaleInAndOut ()
+	public void PanelsSlideFadeAndScaleInAndOut ()
 	{
 		Start ();
 		UIController ui = UIController.Instance;
@@ -384,7 +384,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job15_AdsFromTheFourthStartWhenReadyThenCountAgain ()
+	public void AdsFromTheFourthStartWhenReadyThenCountAgain ()
 	{
 		Start ();
 		Assert.True (Advertisement.isReady ());
@@ -401,7 +401,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job16_LoopingClipReplacesTheMusicOthersPlayOver ()
+	public void LoopingClipReplacesTheMusicOthersPlayOver ()
 	{
 		Start ();
 		SoundController.Instance.Play ("success", false, 1);
@@ -416,7 +416,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job17_BatteryIsClampedAndShowsTheHighestThresholdNotAbove ()
+	public void BatteryIsClampedAndShowsTheHighestThresholdNotAbove ()
 	{
 		Start ();
 		Assert.Equal ("0.3|RGBA(1.000, 1.000, 0.000, 1.000)", Do ("battery 0.3") ["battery"]);
@@ -426,7 +426,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job18_PlayButtonThrobsAndPausesWhileDisabled ()
+	public void PlayButtonThrobsAndPausesWhileDisabled ()
 	{
 		Start ();
 		Transform play = host.buttons ["play"].transform;
@@ -444,7 +444,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job19_NotificationsAddRemovePostAndReset ()
+	public void NotificationsAddRemovePostAndReset ()
 	{
 		NotificationCenter.Reset ();
 		object received = null;
@@ -464,7 +464,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job20_PoolsAppendSpawnTheFirstFreeAndDespawnOnce ()
+	public void PoolsAppendSpawnTheFirstFreeAndDespawnOnce ()
 	{
 		Start ();
 		PoolManager pools = PoolManager.Instance;
